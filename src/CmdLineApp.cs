@@ -37,7 +37,7 @@ namespace LR.App
         public int Enter(string[] args)
         {
             int i = 0;
-            for (; i < args.Length && args[i].StartsWith("-"); i++)
+            for (; i < args.Length && args[i].StartsWith('-'); i++)
             {
                 Option opt = m_options.Find(o => args[i] == "-" + o.Letter || args[i] == "--" + o.Name);
                 if (opt == null || (opt.HasValue && ++i >= args.Length))
